@@ -117,6 +117,22 @@ namespace PrileLix.FatturazioneElettronicaHelper.LocalDatabase
             else
                 return Convert.ToInt32(SQLiteUtils.ExecuteScalar(string.Format("Select NumericValue FROM SY_MainSettings WHERE SettingName='{0}'", name), Connection))==1;
         }
+        /// <summary>
+        /// Hands on to the overload for T: int, string, bool or DateTime.
+        /// </summary>
+        public T GetSetting<T>(Settings SettingName, T DefaultValue)
+        {
+            object value = DefaultValue;
+            if (value is int)
+                value = GetSetting(SettingName, (int)value);
+            else if (value is string)
+                value = GetSetting(SettingName, (string)value);
+            else if (value is bool)
+                value = GetSetting(SettingName, (bool)value);
+            else if (value is DateTime)
+                value = GetSetting(SettingName, (DateTime)value);
+            return (T)value;
+        }
         public DateTime GetSetting(Settings SettingName, DateTime DefaultValue)
         {
             // The default is formatted with the same pattern and culture used for parsing, so a

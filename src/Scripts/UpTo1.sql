@@ -1,0 +1,5 @@
+CREATE TABLE SY_MainSettings (
+    SettingName TEXT NOT NULL PRIMARY KEY,
+    StringValue TEXT,
+    NumericValue INTEGER
+);
