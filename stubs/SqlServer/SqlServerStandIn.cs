@@ -228,7 +228,7 @@ namespace PrileLix.Stubs.SqlServer
             long number = 0;
             for (int i = size - 1; i >= 0; i--)
                 number = (number << 8) | message[pos - size + i];
-            return size == 8 ? number : size == 4 ? (int)number : size == 2 ? (short)number : (long)message[pos - 1];
+            return size == 8 ? (object)number : (int)number;
         }
 
         /// <summary>
