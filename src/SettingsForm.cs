@@ -41,7 +41,7 @@ namespace PrileLix.FatturazioneElettronicaHelper
             db.SetSetting(LocalDatabase.DB.Settings.ConnectionString, txtConnectionString.Text);
             // Formatted with the invariant culture so the stored text does not depend on the
             // machine's regional settings.
-            db.SetSetting(LocalDatabase.DB.Settings.DateStart, dtStart.Value.ToString("yyyy-MM-dd hh:mm:ss.sss", CultureInfo.InvariantCulture));
+            db.SetSetting(LocalDatabase.DB.Settings.DateStart, dtStart.Value.ToString("yyyy-MM-dd HH:mm:ss.sss", CultureInfo.InvariantCulture));
             // Setting DialogResult closes the modal window, and the caller sees OK only after the
             // settings are written.
             DialogResult = DialogResult.OK;
@@ -71,12 +71,14 @@ namespace PrileLix.FatturazioneElettronicaHelper
                 }
                 else
                 {
-                    Forms.ConnectionStringBuilderForm builder = new Forms.ConnectionStringBuilderForm(txtConnectionString.Text);
-                    builder.ShowDialog();
-                    // The text changes only if the builder is confirmed, so cancelling keeps what
-                    // was typed.
-                    if (builder.DialogResult == DialogResult.OK)
-                        txtConnectionString.Text = builder.ConnectionString;
+                    using (Forms.ConnectionStringBuilderForm builder = new Forms.ConnectionStringBuilderForm(txtConnectionString.Text))
+                    {
+                        builder.ShowDialog();
+                        // The text changes only if the builder is confirmed, so cancelling keeps
+                        // what was typed.
+                        if (builder.DialogResult == DialogResult.OK)
+                            txtConnectionString.Text = builder.ConnectionString;
+                    }
                 }
             }
             else

@@ -42,7 +42,7 @@ namespace FatturazioneElettronicaHelper.Tests
             {
                 Field<ComboBox>(form, "cbModalita").SelectedItem = ModalitaEnum.OctopusDotNet;
                 Field<TextBox>(form, "txtConnectionString").Text = "Data Source=127.0.0.1,1433";
-                Field<DateTimePicker>(form, "dtStart").Value = new DateTime(2019, 1, 5, 9, 30, 0);
+                Field<DateTimePicker>(form, "dtStart").Value = new DateTime(2019, 1, 5, 15, 30, 0);
                 Click(form, "btnSalva");
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
@@ -51,7 +51,7 @@ namespace FatturazioneElettronicaHelper.Tests
             {
                 Assert.Equal(ModalitaEnum.OctopusDotNet, Field<ComboBox>(form, "cbModalita").SelectedItem);
                 Assert.Equal("Data Source=127.0.0.1,1433", Field<TextBox>(form, "txtConnectionString").Text);
-                Assert.Equal(new DateTime(2019, 1, 5, 9, 30, 0), Field<DateTimePicker>(form, "dtStart").Value);
+                Assert.Equal(new DateTime(2019, 1, 5, 15, 30, 0), Field<DateTimePicker>(form, "dtStart").Value);
             }
             db.CloseConnection();
         }

@@ -24,7 +24,7 @@ namespace FatturazioneElettronicaHelper.Tests
         public void TypedValuesRoundTripAndMissingOnesGiveTheDefault()
         {
             DB db = NewStore();
-            DateTime start = new DateTime(2019, 1, 5, 9, 30, 15);
+            DateTime start = new DateTime(2019, 1, 5, 15, 30, 15);
             Assert.Equal(-1, db.GetSetting<int>(DB.Settings.ModalitaFunzionamento, -1));
             Assert.Equal("?", db.GetSetting<string>(DB.Settings.IdentificativoCliente, "?"));
             Assert.Equal(start, db.GetSetting<DateTime>(DB.Settings.DateStart, start));
@@ -33,7 +33,7 @@ namespace FatturazioneElettronicaHelper.Tests
             db.SetSetting(DB.Settings.ModalitaFunzionamento, 3);
             db.SetSetting(DB.Settings.ConnectionString, "Server=x;Password=l'apostrofo");
             db.SetSetting(DB.Settings.LastIdVerified, true);
-            db.SetSetting(DB.Settings.DateStart, "2019-01-05 09:30:15.15");
+            db.SetSetting(DB.Settings.DateStart, "2019-01-05 15:30:15.15");
             db.CloseConnection();
 
             db = new DB();

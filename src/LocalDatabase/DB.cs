@@ -137,8 +137,8 @@ namespace PrileLix.FatturazioneElettronicaHelper.LocalDatabase
         {
             // The default is formatted with the same pattern and culture used for parsing, so a
             // missing setting round-trips through ParseExact. The value is kept in StringValue.
-            string defValue=DefaultValue.ToString("yyyy-MM-dd hh:mm:ss.sss",System.Globalization.CultureInfo.InvariantCulture);
-            return DateTime.ParseExact( GetSetting(SettingName, defValue).ToString(), "yyyy-MM-dd hh:mm:ss.sss", System.Globalization.CultureInfo.InvariantCulture);
+            string defValue=DefaultValue.ToString("yyyy-MM-dd HH:mm:ss.sss",System.Globalization.CultureInfo.InvariantCulture);
+            return DateTime.ParseExact( GetSetting(SettingName, defValue).ToString(), "yyyy-MM-dd HH:mm:ss.sss", System.Globalization.CultureInfo.InvariantCulture);
 
         }
     }
