@@ -74,7 +74,7 @@ namespace FatturazioneElettronicaHelper.Tests
             using (Octopus app = new Octopus(cs, DateTime.Now))
             {
                 ana = app.GetDestinatarioErrato("20");
-                Assert.Equal(new[] { "7", "Rossi", "", "", "", "", "", "Via Roma 1", "00100", "Roma", "RM", "IT" }, Values(ana));
+                Assert.Equal(new[] { "7", "Rossi", "Mario", "", "", "", "", "Via Roma 1", "00100", "Roma", "RM", "IT" }, Values(ana));
                 Assert.True(ana.Privato);
                 Assert.Equal("Cliente mancante su fattura 99", Assert.Throws<Exception>(() => app.GetDestinatarioErrato("99")).Message);
 
@@ -98,14 +98,16 @@ namespace FatturazioneElettronicaHelper.Tests
         }
 
         [Fact]
-        public void OctopusDotNetReadsACompanyAndMainFormSalvaWritesTheCorrection()
+        public void OctopusDotNetReadsACompanyAndAPersonWithNullNamesAndMainFormSalvaWritesTheCorrection()
         {
-            string cs = Serve("OctopusDotNet", "INSERT INTO RI_RicevuteFiscali VALUES (30, 2, 1, 8, '2019-01-05');"
-                + "INSERT INTO AN_Anagrafiche VALUES (8, 'Bianchi Srl', 'Bianchi', 'Luca', 'A', NULL, '0123', 'Via Po 2', '10100', 'Torino', 'TO');");
+            string cs = Serve("OctopusDotNet", "INSERT INTO RI_RicevuteFiscali VALUES (30, 2, 1, 8, '2019-01-05'), (31, 2, 1, 9, '2019-01-05');"
+                + "INSERT INTO AN_Anagrafiche VALUES (8, 'Bianchi Srl', 'Bianchi', 'Luca', 'A', NULL, '0123', 'Via Po 2', '10100', 'Torino', 'TO'),"
+                + " (9, NULL, 'Verdi', NULL, NULL, NULL, NULL, 'Via Po 3', '10100', 'Torino', 'TO');");
             using (OctopusDotNet app = new OctopusDotNet(cs, DateTime.Now))
             {
                 Anagrafica ana = app.GetDestinatarioErrato("30");
                 Assert.Equal(new[] { "8", "Bianchi Srl", "", "0123", "", "", "", "Via Po 2", "10100", "Torino", "TO", "IT" }, Values(ana));
+                Assert.Equal(new[] { "9", "Verdi", "", "", "", "", "", "Via Po 3", "10100", "Torino", "TO", "IT" }, Values(app.GetDestinatarioErrato("31")));
                 using (MainForm form = new MainForm(ana, app, new Exception("Partita IVA non valida")))
                 {
                     FormsTests.Field<CheckBox>(form, "chkPrivato").Checked = false;

@@ -30,25 +30,34 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
         {
             dataStart = dtStart;
             cn = AccessUtils.GetConnection(connectionString);
-            // The script runs only if at least one of the two helper tables is missing.
-            if (!AccessUtils.TableExists(cn, "AN_FatturazioneElettronicaHelper") || !AccessUtils.TableExists(cn, "FE_StatiFattureElettroniche"))
+            try
             {
-                string file = System.IO.Path.Combine(HelperContext.AssemblyDirectory, "Managers\\ContoTouch\\Scripts\\HelperScript.sql");
-                // Statements are split on ';' and run one at a time, because each OleDb command on
-                // Access takes a single statement. Any text after the last ';' is run too.
-                string[] istruzioni = System.IO.File.ReadAllText(file, Encoding.Default).Split(';');
-                foreach (var istruzione in istruzioni)
+                // The script runs only if at least one of the two helper tables is missing.
+                if (!AccessUtils.TableExists(cn, "AN_FatturazioneElettronicaHelper") || !AccessUtils.TableExists(cn, "FE_StatiFattureElettroniche"))
                 {
-                    // A failing statement is ignored so the rest still run, for example when one
-                    // of the two tables already exists.
-                    try
+                    string file = System.IO.Path.Combine(HelperContext.AssemblyDirectory, "Managers\\ContoTouch\\Scripts\\HelperScript.sql");
+                    // Statements are split on ';' and run one at a time, because each OleDb command on
+                    // Access takes a single statement. Any text after the last ';' is run too.
+                    string[] istruzioni = System.IO.File.ReadAllText(file, Encoding.Default).Split(';');
+                    foreach (var istruzione in istruzioni)
                     {
-                        AccessUtils.ExecuteNonQuery(istruzione.Trim(), cn);
-                    }
-                    catch
-                    {
+                        // A failing statement is ignored so the rest still run, for example when one
+                        // of the two tables already exists.
+                        try
+                        {
+                            AccessUtils.ExecuteNonQuery(istruzione.Trim(), cn);
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
+            }
+            catch
+            {
+                // No instance is returned to dispose, so the open connection is closed here.
+                Dispose();
+                throw;
             }
         }
 
@@ -59,10 +68,10 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
             str = str + "CLPivaCf=?,CLCfPiva=? ";
             str = str + "WHERE CL_IdCli=?";
             // OleDb binds '?' by position, so the values must follow the order of the columns in
-            // the SQL. CLNomina gets "surname name": "Rossi" with an empty NomeBattesimo becomes
-            // "Rossi ".
+            // the SQL. CLNomina gets "surname name": "Rossi" with an empty NomeBattesimo stays
+            // "Rossi".
             using (OleDbCommand cmd = CreaComando(str, destinatario.Comune, destinatario.Provincia, destinatario.Cap,
-                destinatario.Indirizzo, destinatario.RagioneSocialeCognome + " " + destinatario.NomeBattesimo,
+                destinatario.Indirizzo, (destinatario.RagioneSocialeCognome + " " + destinatario.NomeBattesimo).TrimEnd(),
                 destinatario.PartitaIVA, destinatario.CodiceFiscale, destinatario.Identificativo))
             {
                 cmd.ExecuteNonQuery();
@@ -146,11 +155,11 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
             int? idAnag;
             using (OleDbCommand cmd = CreaComando("select DO_idCli  from PRDOCUMENTI   where  DODOC_ID =?", idFattura))
             {
-                idAnag = (int?)cmd.ExecuteScalar();
+                idAnag = cmd.ExecuteScalar() as int?;
             }
 
-            // An invoice with no customer stops the check with an exception instead of returning
-            // null.
+            // An invoice with no customer, or a NULL one, stops the check with an exception instead
+            // of returning null.
             if (!idAnag.HasValue)
                 throw new Exception("Cliente mancante su fattura " + idFattura);
             String strSelect = @" Select 

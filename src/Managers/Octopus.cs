@@ -32,15 +32,24 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
         {
             cn = new SqlConnection(connectionString);
             cn.Open();
-            dataStart = dtStart;
-            //crea tabella helper e vista per stato fattura
-            string script = Path.Combine(HelperContext.AssemblyDirectory, "Managers\\Octopus\\Scripts\\HelperScript.sql");
-            // The script runs as one batch on every construction, so it has to be safe to run
-            // again on a database that already has the helper objects.
-            SQLServerUtils.CommandExecuteNonQuery(File.ReadAllText(script, Encoding.Default), cn, null);
-            // The till is matched by this machine's name. With no match idTerminale stays null,
-            // and GetProssimaFattura then always returns null.
-            idTerminale = (int?)SQLServerUtils.CommandExecuteScalar("SELECT ID_Terminale FROM Terminali WHERE NomeTerminale='" + Environment.MachineName + "'", cn, null);
+            try
+            {
+                dataStart = dtStart;
+                //crea tabella helper e vista per stato fattura
+                string script = Path.Combine(HelperContext.AssemblyDirectory, "Managers\\Octopus\\Scripts\\HelperScript.sql");
+                // The script runs as one batch on every construction, so it has to be safe to run
+                // again on a database that already has the helper objects.
+                SQLServerUtils.CommandExecuteNonQuery(File.ReadAllText(script, Encoding.Default), cn, null);
+                // The till is matched by this machine's name. With no match idTerminale stays null,
+                // and GetProssimaFattura then always returns null.
+                idTerminale = (int?)SQLServerUtils.CommandExecuteScalar("SELECT ID_Terminale FROM Terminali WHERE NomeTerminale='" + Environment.MachineName + "'", cn, null);
+            }
+            catch
+            {
+                // No instance is returned to dispose, so the open connection is closed here.
+                Dispose();
+                throw;
+            }
         }
 
         public void AggiornaDestinatario(Anagrafica destinatario)
@@ -102,10 +111,11 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
         {
             if (!idTerminale.HasValue)
                 return null;
-            // The date is passed as 'yyyy-MM-dd' text, so a start of 5 Jan 2019 14:30 compares
-            // from '2019-01-05' midnight. Only this terminal's receipts are searched.
+            // The date is passed as 'yyyyMMdd' text, which SQL Server reads the same in every
+            // login language, so a start of 5 Jan 2019 14:30 compares from '20190105' midnight.
+            // Only this terminal's receipts are searched.
             object x = SQLServerUtils.CommandExecuteScalar(string.Format("select min(ID_Ricevuta)  from RicevuteFiscali   where fkeytipo=2 AND DataOra>='{0}' and ID_Ricevuta >{1} AND fkeyterminale={2}",
-                dataStart.ToString("yyyy-MM-dd"),  lastIDFattura,idTerminale.Value), cn, null);
+                dataStart.ToString("yyyyMMdd"),  lastIDFattura,idTerminale.Value), cn, null);
             if (x != DBNull.Value)
                 return (int)x;
             else
@@ -117,7 +127,7 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
             int? idAnag;
             using (SqlCommand cmd = CreaComando("select FKeyCliente  from RicevuteFiscali   where  ID_Ricevuta =@p0", idFattura))
             {
-                idAnag = (int?)cmd.ExecuteScalar();
+                idAnag = cmd.ExecuteScalar() as int?;
             }
 
             if (!idAnag.HasValue)
@@ -143,8 +153,8 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
                 return new Anagrafica()
                 {
                     Identificativo = idAnag.Value.ToString(),
-                    RagioneSocialeCognome = (string)r["LongName"],
-                    NomeBattesimo = string.Empty,
+                    RagioneSocialeCognome = r["LongName"] == DBNull.Value ? string.Empty : (string)r["LongName"],
+                    NomeBattesimo = r["ShortName"] == DBNull.Value ? string.Empty : (string)r["ShortName"],
                     PartitaIVA = r["PIVA"] == DBNull.Value ? string.Empty : (string)r["PIVA"],
                     CodiceFiscale = r["CodFisc"] == DBNull.Value ? string.Empty : (string)r["CodFisc"],
                     CodiceDestinatarioSDI = r["CodiceDestinatarioSDI"] == DBNull.Value ? string.Empty : (string)r["CodiceDestinatarioSDI"],

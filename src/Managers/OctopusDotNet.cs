@@ -29,13 +29,22 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
         {
             cn = new SqlConnection(connectionString);
             cn.Open();
-            dataStart = dtStart;
-            string cmdText = Path.Combine(HelperContext.AssemblyDirectory, @"Managers\OctopusNET\Scripts\HelperScript.sql");
-            // The helper script runs every time a manager is built, so it runs again against the
-            // same database each time.
-            DbUtils.SQLServerUtils.CommandExecuteNonQuery(File.ReadAllText(cmdText, Encoding.Default),cn);
-            //recupero il terminale
-            idTerminale = (int?)DbUtils.SQLServerUtils.CommandExecuteScalar("SELECT ID_Terminale FROM TE_Terminali WHERE NomeTerminale='" + WindowsIdentity.GetCurrent().Name.Replace('\\','/').Replace("'", "''") + "'",cn);
+            try
+            {
+                dataStart = dtStart;
+                string cmdText = Path.Combine(HelperContext.AssemblyDirectory, @"Managers\OctopusNET\Scripts\HelperScript.sql");
+                // The helper script runs every time a manager is built, so it runs again against the
+                // same database each time.
+                DbUtils.SQLServerUtils.CommandExecuteNonQuery(File.ReadAllText(cmdText, Encoding.Default),cn);
+                //recupero il terminale
+                idTerminale = (int?)DbUtils.SQLServerUtils.CommandExecuteScalar("SELECT ID_Terminale FROM TE_Terminali WHERE NomeTerminale='" + WindowsIdentity.GetCurrent().Name.Replace('\\','/').Replace("'", "''") + "'",cn);
+            }
+            catch
+            {
+                // No instance is returned to dispose, so the open connection is closed here.
+                Dispose();
+                throw;
+            }
                         
         }
         /// <summary>
@@ -86,17 +95,17 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
         {
             if (idTerminale == null)
                 return null;//non esiste il mio terminale in questo database
-            // The date is written as yyyy-MM-dd, so the query text does not depend on the current
-            // culture.
-            object result=DbUtils.SQLServerUtils.CommandExecuteScalar(string.Format("select min(ID_Ricevuta)  from RI_RicevuteFiscali where fkeytipo=2 and FKeyTerminale={0} AND DataOra>='{1}'  AND  ID_Ricevuta >{2} ",idTerminale.Value,dataStart.ToString("yyyy-MM-dd"),lastIDFattura), cn);
+            // The date is written as yyyyMMdd, so the query text does not depend on the current
+            // culture, and SQL Server reads it the same in every login language.
+            object result=DbUtils.SQLServerUtils.CommandExecuteScalar(string.Format("select min(ID_Ricevuta)  from RI_RicevuteFiscali where fkeytipo=2 and FKeyTerminale={0} AND DataOra>='{1}'  AND  ID_Ricevuta >{2} ",idTerminale.Value,dataStart.ToString("yyyyMMdd"),lastIDFattura), cn);
             // MIN over no rows still gives one row holding NULL, which arrives as DBNull.
             return  result==DBNull.Value?null:(int?)result;
         }
 
         public Anagrafica GetDestinatarioErrato(string idFattura)
         {
-            // Null when no receipt has this id.
-            int? idCliente = (int?)DbUtils.SQLServerUtils.CommandExecuteScalar("select FKeyCliente  from RI_RicevuteFiscali   where  ID_Ricevuta =" + int.Parse(idFattura), cn);
+            // Null when no receipt has this id, or when its customer is NULL.
+            int? idCliente = DbUtils.SQLServerUtils.CommandExecuteScalar("select FKeyCliente  from RI_RicevuteFiscali   where  ID_Ricevuta =" + int.Parse(idFattura), cn) as int?;
             if (idCliente == null)
                 throw new Exception("Cliente mancante su fattura "+idFattura);
             string cmdText = " Select     AN_Anagrafiche.ID_Anagrafica,     AN_Anagrafiche.DescAnagrafica,     AN_Anagrafiche.RagioneSocialeCognome,     AN_Anagrafiche.NomeBattesimo,     AN_Anagrafiche.Sesso,      AN_Anagrafiche.CodiceFiscale,     AN_Anagrafiche.PartitaIva,     AN_Anagrafiche.Indirizzo,     AN_Anagrafiche.CAP ,     AN_Anagrafiche.Comune ,     AN_Anagrafiche.Provincia,     AN_FatturazioneElettronicaHelper.* from AN_Anagrafiche "+
@@ -110,8 +119,8 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
                 return  new Anagrafica()
                 {
                     Identificativo = Convert.ToString(dr["ID_Anagrafica"]),
-                    RagioneSocialeCognome = ((string)dr["Sesso"] == "A" ? (string)dr["DescAnagrafica"] : (string)dr["RagioneSocialeCognome"]),
-                    NomeBattesimo = ((string)dr["Sesso"] == "A" ? string.Empty : (string)dr["NomeBattesimo"]),
+                    RagioneSocialeCognome = (Convert.ToString(dr["Sesso"]) == "A" ? Convert.ToString(dr["DescAnagrafica"]) : Convert.ToString(dr["RagioneSocialeCognome"])),
+                    NomeBattesimo = (Convert.ToString(dr["Sesso"]) == "A" ? string.Empty : Convert.ToString(dr["NomeBattesimo"])),
                     PartitaIVA = (dr["PartitaIva"] ==DBNull.Value ? string.Empty : (string)dr["PartitaIva"]),
                     CodiceFiscale = (dr["CodiceFiscale"] == DBNull.Value ? string.Empty : (string)dr["CodiceFiscale"]),
                     CodiceDestinatarioSDI = (dr["CodiceDestinatarioSDI"] == DBNull.Value ? string.Empty : (string)dr["CodiceDestinatarioSDI"]),

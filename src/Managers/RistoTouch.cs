@@ -20,34 +20,43 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
         {
             dataStart = dtStart;
             cn=DbUtils.AccessUtils.GetConnection(connectionString);
-            //verifico ha già effettuato per questo database il caricamento dello script di inizializzazione
-            //verifico l'esistenza della tabella AN_FatturazioneElettronicaHelper
-            if (!DbUtils.AccessUtils.TableExists(cn, "AN_FatturazioneElettronicaHelper"))
+            try
             {
-                // The script runs only when the helper table is missing, so an existing table
-                // counts as setup already done.
-                string cmdText = Path.Combine(HelperContext.AssemblyDirectory, @"Managers\RistoTouch\Scripts\HelperScript.sql");
-                // The file is split on ';' because each statement is executed separately. A ';'
-                // inside a literal would split that statement too.
-                string[] scripts=File.ReadAllText(cmdText, Encoding.Default).Split(';');
-                //eseguo gli script
-                foreach (string script in scripts)
+                //verifico ha già effettuato per questo database il caricamento dello script di inizializzazione
+                //verifico l'esistenza della tabella AN_FatturazioneElettronicaHelper
+                if (!DbUtils.AccessUtils.TableExists(cn, "AN_FatturazioneElettronicaHelper"))
                 {
-                    // A failing statement is ignored so the remaining ones still run. The empty
-                    // piece after a final ';' also passes through here.
-                    try
-                    { DbUtils.AccessUtils.ExecuteNonQuery(script.Trim(), cn); }
-                    catch { }
+                    // The script runs only when the helper table is missing, so an existing table
+                    // counts as setup already done.
+                    string cmdText = Path.Combine(HelperContext.AssemblyDirectory, @"Managers\RistoTouch\Scripts\HelperScript.sql");
+                    // The file is split on ';' because each statement is executed separately. A ';'
+                    // inside a literal would split that statement too.
+                    string[] scripts=File.ReadAllText(cmdText, Encoding.Default).Split(';');
+                    //eseguo gli script
+                    foreach (string script in scripts)
+                    {
+                        // A failing statement is ignored so the remaining ones still run. The empty
+                        // piece after a final ';' also passes through here.
+                        try
+                        { DbUtils.AccessUtils.ExecuteNonQuery(script.Trim(), cn); }
+                        catch { }
+                    }
                 }
+            }
+            catch
+            {
+                // No instance is returned to dispose, so the open connection is closed here.
+                Dispose();
+                throw;
             }
         }
         public void AggiornaDestinatario(Anagrafica destinatario)
         {
             string cmd = "UPDATE Convenzioni SET COCittà='" + destinatario.Comune.Replace("'", "''") + "', COProv='" + destinatario.Provincia.Replace("'", "''") + "', ";
             // Convenzioni has a single name field, so surname and first name are joined with a
-            // space, e.g. "X" and "Y" become "X Y". On reading, the whole value goes back into
-            // RagioneSocialeCognome.
-            cmd += "COCap='" + destinatario.Cap.Replace("'", "''") + "', COIndir='" + destinatario.Indirizzo.Replace("'", "''") + "',CONome='" + destinatario.RagioneSocialeCognome.Replace("'", "''") + " " + destinatario.NomeBattesimo.Replace("'","''")+"',";
+            // space, e.g. "X" and "Y" become "X Y", and "X" alone stays "X". On reading, the whole
+            // value goes back into RagioneSocialeCognome.
+            cmd += "COCap='" + destinatario.Cap.Replace("'", "''") + "', COIndir='" + destinatario.Indirizzo.Replace("'", "''") + "',CONome='" + (destinatario.RagioneSocialeCognome.Replace("'", "''") + " " + destinatario.NomeBattesimo.Replace("'","''")).TrimEnd()+"',";
             cmd+="COPARIVA='" + destinatario.PartitaIVA.Replace("'", "''") + "',COCODFIS='" + destinatario.CodiceFiscale.Replace("'", "''") + "' ";
             cmd+="WHERE COCodCli=" + int.Parse(destinatario.Identificativo);
             // Identificativo must parse as an int, and every string field must be non-null.
@@ -98,8 +107,8 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
 
         public Anagrafica GetDestinatarioErrato(string idFattura)
         {
-            // Null when no document has this number.
-            int? idCliente =(int?)DbUtils.AccessUtils.ExecuteScalar("select SRCodCli  from SRic   where  srnumser =" + int.Parse(idFattura), cn);
+            // Null when no document has this number, or when its customer is NULL.
+            int? idCliente =DbUtils.AccessUtils.ExecuteScalar("select SRCodCli  from SRic   where  srnumser =" + int.Parse(idFattura), cn) as int?;
             if (idCliente == null)
                 throw new Exception("Cliente mancante su fattura " + idFattura);
             string cmdText = " SELECT     Convenzioni.COCodCli,     Convenzioni.CONome,     Convenzioni.COCODFIS,     Convenzioni.COPARIVA,     Convenzioni.COIndir,     Convenzioni.COCap ,     Convenzioni.COCittà , "+

@@ -1,8 +1,8 @@
 // Stand-in for SQL Server, which can't be had here: a small TDS 7.4 server on 127.0.0.1 that runs
 // what the Octopus managers send on an SQLite file. It speaks only the part of TDS that
 // System.Data.SqlClient uses with them: PRELOGIN (no encryption), LOGIN7 (always accepted), SQL
-// batches and RPC sp_executesql with nvarchar, int and bit parameters. The one T-SQL form it knows
-// beyond SQLite's own is "IF OBJECT_ID('name') IS NULL <statement>".
+// batches and RPC sp_executesql with nvarchar, int and bit parameters. The T-SQL forms it knows
+// beyond SQLite's own are "IF OBJECT_ID('name') IS NULL <statement>" and the date literal 'yyyymmdd'.
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -26,6 +26,7 @@ namespace PrileLix.Stubs.SqlServer
         // Latin1_General_CI_AS
         private static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
         private static readonly Regex IfObjectIdIsNull = new Regex(@"IF\s+OBJECT_ID\s*\(\s*'([^']+)'\s*\)\s+IS\s+NULL\s+", RegexOptions.IgnoreCase);
+        private static readonly Regex UnseparatedDate = new Regex(@"'(\d{4})(\d{2})(\d{2})'");
 
         private readonly string databaseFile;
         private readonly TcpListener listener;
@@ -268,7 +269,8 @@ namespace PrileLix.Stubs.SqlServer
 
         /// <summary>
         /// Runs "IF OBJECT_ID('name') IS NULL statement" as SQLite can: the statement stays only
-        /// while no table or view of that name exists.
+        /// while no table or view of that name exists. A 'yyyymmdd' literal becomes 'yyyy-mm-dd',
+        /// the form the datetime columns hold.
         /// </summary>
         private static string Translate(SQLiteConnection cn, string sql)
         {
@@ -287,7 +289,7 @@ namespace PrileLix.Stubs.SqlServer
                 }
                 sql = sql.Remove(m.Index, end - m.Index);
             }
-            return sql;
+            return UnseparatedDate.Replace(sql, "'$1-$2-$3'");
         }
 
         /// <summary>
