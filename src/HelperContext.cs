@@ -35,7 +35,9 @@ namespace PrileLix.FatturazioneElettronicaHelper
         private DB dB;
         private IApplicationManager app;
         private BackgroundWorker bw;
-        private bool bwRunning;
+        private volatile bool bwRunning;
+        // Made on the thread that runs the tray icon; the worker hands every UI touch to it.
+        private readonly SynchronizationContext ui = new WindowsFormsSynchronizationContext();
         public HelperContext()
         {
             try
@@ -132,6 +134,8 @@ namespace PrileLix.FatturazioneElettronicaHelper
         }
         void Exit(object sender, EventArgs e)
         {
+            // The loop stops too, so it sends no further MainForm to the closing UI thread.
+            bwRunning = false;
             trayIcon.Visible = false;
             Application.Exit();
         }
@@ -182,6 +186,9 @@ namespace PrileLix.FatturazioneElettronicaHelper
                 bw = new BackgroundWorker();
                 bw.DoWork += Bw_DoWork;
                 bw.RunWorkerCompleted += Bw_RunWorkerCompleted;
+                // The flag is set before the worker starts, so a Stop clicked at once is not
+                // overwritten.
+                bwRunning = true;
                 bw.RunWorkerAsync();
                 EnableButtons(true);
             }
@@ -199,9 +206,8 @@ namespace PrileLix.FatturazioneElettronicaHelper
         }
 
         /// <summary>
-        /// Runs on the worker thread, yet it sets the tray icon, shows message boxes and opens
-        /// MainForm directly, so every UI touch here happens off the thread that created the
-        /// controls.
+        /// Runs on the worker thread. The tray icon, MainForm and the error message are handed to
+        /// the UI thread through ui.
         /// </summary>
         private void Bw_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -211,10 +217,7 @@ namespace PrileLix.FatturazioneElettronicaHelper
                 {
                     #region Loop
                     /*Ciclo Infinito*/
-                    trayIcon.Icon = Properties.Resources.icoon;
-                    // The flag is set inside the worker, so a Stop clicked before the worker
-                    // reaches this line is overwritten and ignored.
-                    bwRunning = true;
+                    ui.Send(delegate { trayIcon.Icon = Properties.Resources.icoon; }, null);
                     while (bwRunning)
                     {
                         // The last verified id is read from the settings store on every pass, so
@@ -250,13 +253,16 @@ namespace PrileLix.FatturazioneElettronicaHelper
                                 }
                                 catch (Exception exVerify)
                                 {
-                                    MainForm f = new MainForm(ana, app, exVerify);
-                                    // The id advances only when the operator confirms. If the
-                                    // dialog is cancelled, the same invoice comes back on the next
-                                    // pass, so the dialog keeps reappearing until it is resolved
-                                    // or the loop is stopped.
-                                    if (f.ShowDialog() == DialogResult.OK)
-                                        dB.SetSetting(DB.Settings.LastIdVerified, (int)idfattura);
+                                    ui.Send(delegate
+                                    {
+                                        MainForm f = new MainForm(ana, app, exVerify);
+                                        // The id advances only when the operator confirms. If the
+                                        // dialog is cancelled, the same invoice comes back on the
+                                        // next pass, so the dialog keeps reappearing until it is
+                                        // resolved or the loop is stopped.
+                                        if (f.ShowDialog() == DialogResult.OK)
+                                            dB.SetSetting(DB.Settings.LastIdVerified, (int)idfattura);
+                                    }, null);
                                 }
                             }
                             else
@@ -273,7 +279,9 @@ namespace PrileLix.FatturazioneElettronicaHelper
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message);
+                // Posted, not sent: when the program ends the UI thread no longer answers, and
+                // the worker must not wait for it.
+                ui.Post(delegate { MessageBox.Show(ex.Message); }, null);
             }
         }        
         
