@@ -62,13 +62,13 @@ namespace PrileLix.FatturazioneElettronicaHelper
                     Visible = true
                 };
                 dB = new DB();
-                string wp = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
-                string tempDir = Path.Combine(wp, "Temp");
+                string exeDirectory = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+                string tempDir = Path.Combine(exeDirectory, "Temp");
                 if (!Directory.Exists(tempDir))
                     Directory.CreateDirectory(tempDir);
                 // The auto-update folder sits under Temp, which is created above; the folder
                 // itself is not created here.
-                string autoUpdateDirectory = Path.Combine(wp, "Temp\\AutoUpdate");                
+                string autoUpdateDirectory = Path.Combine(exeDirectory, "Temp\\AutoUpdate");                
                 Update au = new Update(
                     dB.GetSetting<string>(DB.Settings.IdentificativoCliente,"?"),
                     tempDir,

@@ -138,7 +138,7 @@ namespace PrileLix.FatturazioneElettronicaHelper.LocalDatabase
             // The default is formatted with the same pattern and culture used for parsing, so a
             // missing setting round-trips through ParseExact. The value is kept in StringValue.
             string defValue=DefaultValue.ToString("yyyy-MM-dd HH:mm:ss.sss",System.Globalization.CultureInfo.InvariantCulture);
-            return DateTime.ParseExact( GetSetting(SettingName, defValue).ToString(), "yyyy-MM-dd HH:mm:ss.sss", System.Globalization.CultureInfo.InvariantCulture);
+            return DateTime.ParseExact( GetSetting(SettingName, defValue), "yyyy-MM-dd HH:mm:ss.sss", System.Globalization.CultureInfo.InvariantCulture);
 
         }
     }

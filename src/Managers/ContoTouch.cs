@@ -143,9 +143,9 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
         {
             // Access date literal, month first, time dropped: a start of 5 Jan 2019 14:30 becomes
             // #01-05-2019#, so the whole day counts. min() gives DBNull when no invoice is left.
-            object x = AccessUtils.ExecuteScalar(string.Format("select min(DODOC_ID)  from PRDOCUMENTI where DODOCTIP=3 AND DODOCDAT>=#{0}# and  DODOC_ID >{1}", dataStart.ToString("MM-dd-yyyy"), lastIDFattura), cn);
-            if (x != DBNull.Value)
-                return (int)x;
+            object result = AccessUtils.ExecuteScalar(string.Format("select min(DODOC_ID)  from PRDOCUMENTI where DODOCTIP=3 AND DODOCDAT>=#{0}# and  DODOC_ID >{1}", dataStart.ToString("MM-dd-yyyy"), lastIDFattura), cn);
+            if (result != DBNull.Value)
+                return (int)result;
             else
                 return default(int?);
         }

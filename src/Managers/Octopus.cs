@@ -114,10 +114,10 @@ namespace PrileLix.FatturazioneElettronicaHelper.Managers
             // The date is passed as 'yyyyMMdd' text, which SQL Server reads the same in every
             // login language, so a start of 5 Jan 2019 14:30 compares from '20190105' midnight.
             // Only this terminal's receipts are searched.
-            object x = SQLServerUtils.CommandExecuteScalar(string.Format("select min(ID_Ricevuta)  from RicevuteFiscali   where fkeytipo=2 AND DataOra>='{0}' and ID_Ricevuta >{1} AND fkeyterminale={2}",
+            object result = SQLServerUtils.CommandExecuteScalar(string.Format("select min(ID_Ricevuta)  from RicevuteFiscali   where fkeytipo=2 AND DataOra>='{0}' and ID_Ricevuta >{1} AND fkeyterminale={2}",
                 dataStart.ToString("yyyyMMdd"),  lastIDFattura,idTerminale.Value), cn, null);
-            if (x != DBNull.Value)
-                return (int)x;
+            if (result != DBNull.Value)
+                return (int)result;
             else
                 return default(int?);
         }
