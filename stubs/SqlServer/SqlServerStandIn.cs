@@ -2,7 +2,8 @@
 // what the Octopus managers send on an SQLite file. It speaks only the part of TDS that
 // System.Data.SqlClient uses with them: PRELOGIN (no encryption), LOGIN7 (always accepted), SQL
 // batches and RPC sp_executesql with nvarchar, int and bit parameters. The T-SQL forms it knows
-// beyond SQLite's own are "IF OBJECT_ID('name') IS NULL <statement>" and the date literal 'yyyymmdd'.
+// beyond SQLite's own are "IF OBJECT_ID('name') IS NULL <statement>" and the date literal 'yyyymmdd'
+// in a comparison.
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -26,7 +27,9 @@ namespace PrileLix.Stubs.SqlServer
         // Latin1_General_CI_AS
         private static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
         private static readonly Regex IfObjectIdIsNull = new Regex(@"IF\s+OBJECT_ID\s*\(\s*'([^']+)'\s*\)\s+IS\s+NULL\s+", RegexOptions.IgnoreCase);
-        private static readonly Regex UnseparatedDate = new Regex(@"'(\d{4})(\d{2})(\d{2})'");
+        // Only a literal compared with < or > is read as a date, so text values of eight digits are
+        // stored as sent.
+        private static readonly Regex UnseparatedDate = new Regex(@"(?<=[<>]=?\s*)'(\d{4})(\d{2})(\d{2})'");
 
         private readonly string databaseFile;
         private readonly TcpListener listener;
@@ -269,8 +272,8 @@ namespace PrileLix.Stubs.SqlServer
 
         /// <summary>
         /// Runs "IF OBJECT_ID('name') IS NULL statement" as SQLite can: the statement stays only
-        /// while no table or view of that name exists. A 'yyyymmdd' literal becomes 'yyyy-mm-dd',
-        /// the form the datetime columns hold.
+        /// while no table or view of that name exists. A 'yyyymmdd' literal compared with a
+        /// less-than or greater-than becomes 'yyyy-mm-dd', the form the datetime columns hold.
         /// </summary>
         private static string Translate(SQLiteConnection cn, string sql)
         {
